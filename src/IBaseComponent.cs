@@ -30,4 +30,11 @@ namespace PRIRONOR.Common.AgentInterface
         /// </summary>
         T GetEvent<T>();
     }
+
+    /// <summary>
+    /// The common type of the events that EventAggregator keeps.
+    /// </summary>
+    public interface IBaseEvent
+    {
+    }
 }
