@@ -68,7 +68,11 @@ namespace PRIRONOR.Common.AgentInterface.Tests
         }
 
         protected override void IOStart(IIOComponent sender, CommonAgentRunParams e) { Record(nameof(IOStart), e); }
+        protected override void IOStop(IIOComponent sender, CommonAgentRunParams e) { Record(nameof(IOStop), e); }
+        protected override void IOStartTask(IIOComponent sender, CommonAgentIOParams e) { Record(nameof(IOStartTask), e); }
         protected override void TaskStart(ITaskComponent sender, CommonAgentRunParams e) { Record(nameof(TaskStart), e); }
+        protected override void TaskStop(ITaskComponent sender, CommonAgentRunParams e) { Record(nameof(TaskStop), e); }
+        protected override void TaskErrorTask(ITaskComponent sender, CommonAgentTaskParams e) { Record(nameof(TaskErrorTask), e); }
         protected override void CommonAgentStart(ICommonAgent sender, CommonAgentRunParams e) { Record(nameof(CommonAgentStart), e); }
     }
 
@@ -79,6 +83,11 @@ namespace PRIRONOR.Common.AgentInterface.Tests
     public class TestIOComponent : AbstractIOComponent
     {
         public IEventAggregator Aggregator { get { return EventAggregator; } }
+
+        public void BringTask(CommonAgentIOParams e)
+        {
+            RaiseEventStartTask(e);
+        }
     }
 
     [Export, Guid("c5b2a8d4-6e7f-4a1b-9c3d-2e4f6a8b0c72")]
@@ -88,5 +97,17 @@ namespace PRIRONOR.Common.AgentInterface.Tests
     public class TestTaskComponent : AbstractTaskComponent
     {
         public IEventAggregator Aggregator { get { return EventAggregator; } }
+
+        public void TakeTask(string taskID)
+        {
+            TaskID = taskID;
+            RunningTask = true;
+        }
+    }
+
+    [Export, Guid("e1d3f5a7-9b2c-4d6e-8f0a-3b5c7d9e1f83")]
+    [ExportMetadata("ModuleType", "seven")]
+    public class UntypedTaskComponent : AbstractTaskComponent
+    {
     }
 }

@@ -114,17 +114,16 @@ namespace PRIRONOR.Common.AgentInterface.IOComponent
             Running = false;
         }
 
-        /// <summary>
-        /// The base Start leaves Running false; subclasses set it when they actually begin work.
-        /// </summary>
         public virtual void Start()
         {
-            Running = false;
+            Running = true;
+            RaiseEventStart();
         }
 
         public virtual void Stop()
         {
              Running = false;
+             RaiseEventStop();
         }
         #endregion
     }

@@ -116,10 +116,10 @@ namespace PRIRONOR.Common.AgentInterface.TaskComponent
         public virtual void StopTask()
         {
             RunningTask = false;
-            // TaskID and TaskType are left unset here, so listeners see a task error with no task
-            // identity.
             CommonAgentTaskParams fparams = new CommonAgentTaskParams()
-            {                
+            {
+                TaskID = TaskID,
+                TaskType = TaskType,
                 ErrorCode = ErrorCodeEnum.NotImplemented,
                 ErrorMessage = "Not Implemented",
             };
