@@ -22,7 +22,7 @@ namespace PRIRONOR.Common.AgentInterface
         /// </summary>
         public void Subscribe(string guid, Action<T1,T2> callback)
         {
-            lock(this)
+            lock(_dictHandler)
             {
                 if (_dictHandler.ContainsKey(guid) == true)
                 {
@@ -51,7 +51,10 @@ namespace PRIRONOR.Common.AgentInterface
 
         public void Unsubscribe(string guid)
         {
-            _dictHandler.Remove(guid);
+            lock(_dictHandler)
+            {
+                _dictHandler.Remove(guid);
+            }
         }
 
     }

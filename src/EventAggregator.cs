@@ -21,6 +21,8 @@ namespace PRIRONOR.Common.AgentInterface
 
         public T GetEvent<T>()
         {
+            lock (_lstEvent)
+            {
             if ((from a in _lstEvent.OfType<T>() select a).FirstOrDefault() == null)
             {
                 T e = Activator.CreateInstance<T>();
@@ -29,6 +31,7 @@ namespace PRIRONOR.Common.AgentInterface
             // Looks up again instead of returning e, so a type already stored is never added
             // twice.
             return (from a in _lstEvent.OfType<T>() select a).FirstOrDefault();
+            }
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Threading;
+using System.Threading.Tasks;
 using PRIRONOR.Common.AgentParams;
 using Xunit;
 
@@ -26,6 +28,38 @@ namespace PRIRONOR.Common.AgentInterface.Tests
             ev.Unsubscribe("key");
             ev.Publish(null, new CommonAgentRunParams());
             Assert.False(calls.TryTake(out call, TimeSpan.FromMilliseconds(300)));
+        }
+
+        [Fact]
+        public void SubscribeAndUnsubscribeWhilePublishingKeepEveryKey()
+        {
+            for (int round = 0; round < 5; round++)
+            {
+                var ev = new TaskComponent.StartEvent();
+                int calls = 0;
+                var last = new CommonAgentRunParams();
+                for (int i = 0; i < 3000; i++) ev.Subscribe("old" + i, (sender, e) => { });
+                var adder = Task.Run(() =>
+                {
+                    for (int i = 0; i < 3000; i++) ev.Subscribe("new" + i, (sender, e) => { if (e == last) Interlocked.Increment(ref calls); });
+                });
+                var remover = Task.Run(() =>
+                {
+                    for (int i = 0; i < 3000; i++) ev.Unsubscribe("old" + i);
+                });
+                while (!adder.IsCompleted || !remover.IsCompleted)
+                {
+                    ev.Publish(null, new CommonAgentRunParams());
+                    Thread.Sleep(1);
+                }
+                Task.WaitAll(adder, remover);
+
+                ev.Publish(null, last);
+                var deadline = DateTime.Now.AddSeconds(10);
+                while (Volatile.Read(ref calls) < 3000 && DateTime.Now < deadline) Thread.Sleep(10);
+                Thread.Sleep(100);
+                Assert.Equal(3000, calls);
+            }
         }
 
         [Fact]
