@@ -94,7 +94,7 @@ namespace PRIRONOR.Common.AgentInterface.IOComponent
             if (EventAggregator != null)
                 EventAggregator.GetEvent<CompleteTaskEvent>().Publish(this, e);
         }
-        #region IIOComponent Membe
+        #region IIOComponent Members
         public bool Used { get; protected set; }
         public string ComponentID { get; private set; }
         public string IOType { get; private set; }
