@@ -24,8 +24,8 @@ namespace PRIRONOR.Common.AgentInterface
     }
 
     /// <summary>
-    /// These names match the aggregator event types that AbstractTaskComponent publishes, so each
-    /// published event corresponds to one callback here.
+    /// These names match the CommonAgent event types that the agent publishes, so each of those
+    /// events corresponds to one callback here.
     /// </summary>
     [ServiceContract]
     public interface IAgentEventsCallback
